@@ -52,18 +52,23 @@ static class Program {
 			if (words.Length > 1)
 				Show(Lookup(words[1]));
 			else
-				Console.WriteLine("timeScale " + Host.Format(Time.timeScale) + " audioPaused " + AudioListener.pause + " level " + PlayerPrefs.GetInt("levelCondiotions") + " scene 3gamePlay\n" + Fields(GameManager.Instance));
+				Globals("3gamePlay");
 			break;
 		}
 		return Ended();
 	}
 
-	// The host loads a scene asked for after the frame; only "3gamePlay" is in the project.
+	static void Globals(string scene) {
+		Console.WriteLine("timeScale " + Host.Format(Time.timeScale) + " audioPaused " + AudioListener.pause + " level " + PlayerPrefs.GetInt("levelCondiotions") + " scene " + scene + "\n  " + Fields(GameManager.Instance));
+	}
+
+	// The host loads a scene asked for after the frame; only "3gamePlay" is in the project, and the
+	// run ends, with what it left, on another scene or at Quit.
 	static bool Ended() {
 		string level = Application.levelToLoad;
 		Application.levelToLoad = null;
 		if (Application.quit || level != null && level != "3gamePlay") {
-			Console.WriteLine(Application.quit ? "Quit" : "scene " + level);
+			Globals(Application.quit ? "Quit" : level);
 			return true;
 		}
 		if (level != null)
