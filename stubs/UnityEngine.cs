@@ -176,24 +176,19 @@ namespace UnityEngine {
 		}
 	}
 
-	public class YieldInstruction {}
-
-	public class WaitForSeconds : YieldInstruction {
+	public class WaitForSeconds {
 		internal float seconds;
 
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-
-	public class Coroutine : YieldInstruction {}
 
 	public class MonoBehaviour : Component {
 		internal bool started;
 
 		public static void print(object message) { Debug.Log(message); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) {
+		public void StartCoroutine(IEnumerator routine) {
 			Host.Step(new Host.Routine { owner = this, body = routine });
-			return new Coroutine();
 		}
 
 		public void Invoke(string methodName, float time) { StartCoroutine(Delayed(methodName, time)); }
@@ -272,7 +267,5 @@ namespace UnityEngine.UI {
 		public Color color = new Color(1, 1, 1, 1);
 	}
 
-	public class Text : Component {
-		public string text;
-	}
+	public class Text : Component {}
 }
