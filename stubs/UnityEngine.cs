@@ -154,7 +154,11 @@ namespace UnityEngine {
 			return c;
 		}
 
-		internal void RemoveComponent(Component c) { components.Remove(c); }
+		// A removed component is no longer updated, even later in the frame that removed it.
+		internal void RemoveComponent(Component c) {
+			components.Remove(c);
+			c.gameObject = null;
+		}
 
 		public T GetComponent<T>() where T : Component { return components.OfType<T>().FirstOrDefault(); }
 
@@ -241,7 +245,7 @@ namespace UnityEngine {
 				b.started = true;
 				b.Call("Start", new object[0]);
 			}
-			foreach (MonoBehaviour b in behaviours)
+			foreach (MonoBehaviour b in behaviours.Where(b => b.gameObject != null))
 				b.Call("Update", new object[0]);
 			foreach (Routine r in routines.ToList()) {
 				if (r.frame == Time.frameCount || !r.owner.gameObject.activeInHierarchy)

@@ -70,8 +70,9 @@ public class iTween : MonoBehaviour {
 		Value = from + (to - from) * (1 - (float)Math.Cos(t * Math.PI / 2));
 		if (t < 1)
 			return;
+		GameObject target = args["oncompletetarget"] as GameObject ?? gameObject;
 		gameObject.RemoveComponent(this);
 		if (args["oncomplete"] is string oncomplete)
-			(args["oncompletetarget"] as GameObject ?? gameObject).SendMessage(oncomplete);
+			target.SendMessage(oncomplete);
 	}
 }
