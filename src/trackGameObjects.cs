@@ -585,7 +585,9 @@ public class trackGameObjects : MonoBehaviour {
 	IEnumerator waitforPause()
 	{
 		yield return new WaitForSeconds(0.5f);
-		Time.timeScale=0;
+		// A resume within the 0.5 s leaves time running.
+		if(pause)
+			Time.timeScale=0;
 	}
 	
 	/// <summary>

@@ -99,7 +99,8 @@ public class GameTests {
 	[Fact]
 	public void PauseFreezesAndResumeBringsPlayBack() {
 		string output = Play(3, "wait 1.5", "send Track pausetime", "wait 0.6", "show", "show Resume", "show timeTxt", "wait 2", "show timeTxt",
-			"send Track resumefunc", "show", "wait 0.8", "show control1", "wait 0.5", "show", "show pause", "show Resume");
+			"send Track resumefunc", "show", "wait 0.8", "show control1", "wait 0.5", "show", "show pause", "show Resume",
+			"send Track pausetime", "wait 0.2", "send Track resumefunc", "wait 1", "show");
 		string[] timer = Shown(output, "timeTxt"), resume = Shown(output, "Resume");
 		string[] globals = Shown(output, "timeScale");
 		Assert.Contains("0 audioPaused True", globals[0]);
@@ -110,6 +111,7 @@ public class GameTests {
 		Assert.Contains("1 audioPaused False", globals[2]);
 		Assert.Contains("localPosition (0, 0.33, 0)", Shown(output, "pause")[0]);
 		Assert.Contains("localPosition (0, 12, 0)", resume[1]);
+		Assert.StartsWith("1 ", globals[3]);
 	}
 
 	[Theory]
