@@ -277,14 +277,14 @@ public class trackGameObjects : MonoBehaviour {
 	/// </summary>
 	void moveParkingPointandTruckPos(string name, Vector3 pos, Vector3 rot)
 	{
-		GameObject.Find(name).transform.localPosition = new Vector3(pos.x,pos.y,pos.z);
-		GameObject.Find(name).transform.eulerAngles = new Vector3(rot.x,rot.y,rot.z);
+		GameObject.Find(name).transform.localPosition = pos;
+		GameObject.Find(name).transform.eulerAngles = rot;
 	}
 
 	void moveParkarea(string name, Vector3 pos, Vector3 rot)
 	{
-		GameObject.Find(name).transform.localPosition=new Vector3(pos.x,pos.y,pos.z);
-		GameObject.Find(name).transform.localEulerAngles = new Vector3(rot.x,rot.y,rot.z);
+		GameObject.Find(name).transform.localPosition=pos;
+		GameObject.Find(name).transform.localEulerAngles = rot;
 	}
 	// Update is called once per frame
 	void Update () {
