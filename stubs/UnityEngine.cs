@@ -261,7 +261,7 @@ namespace UnityEngine {
 			routines.Clear();
 		}
 
-		public static string Format(float f) { return ((float)Math.Round(f, 2) + 0f).ToString("0.##", CultureInfo.InvariantCulture); }
+		public static string Format(float f) { return (Math.Round(f, 2) + 0).ToString("0.##", CultureInfo.InvariantCulture); }
 	}
 }
 
