@@ -25,7 +25,7 @@ static class Program {
 	static bool Play(string[] words) {
 		switch (words[0]) {
 		case "wait":
-			for (int i = 0; i < Math.Round(float.Parse(words[1]) * 50); i++) {
+			for (int i = 0; i < Math.Round(float.Parse(words[1]) / Host.step); i++) {
 				Host.Frame();
 				if (Ended())
 					return true;
